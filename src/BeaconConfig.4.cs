@@ -67,7 +67,7 @@ namespace Beacon_Configuration_1000_Series
             updateComPortMenu();
             saveToolStripMenuItem.Enabled = (beaconConfigFileCurrentlyLoaded != null);
 
-            ToolStripItem[] items = this.menuStrip.Items.Find("MenuItemComPort", true);
+            ToolStripItem[] items = { MenuItemComPort };    // Mono's Items.Find does not search drop-down items
             // Items are named after their port, so the check mark follows currentSerialPort by
             // name.
             foreach (ToolStripMenuItem item in ((ToolStripMenuItem)items[0]).DropDownItems)
@@ -735,7 +735,7 @@ namespace Beacon_Configuration_1000_Series
             string[] ports = SerialPort.GetPortNames();
             Array.Sort(ports);
 
-            ToolStripItem[] items = this.menuStrip.Items.Find("MenuItemComPort", true);
+            ToolStripItem[] items = { MenuItemComPort };    // Mono's Items.Find does not search drop-down items
             ToolStripMenuItem comPortMenu = (ToolStripMenuItem)items[0];
             // Rebuilt only when the port count changes, so repeated paints do not re-create items
             // or re-attach Click handlers.
