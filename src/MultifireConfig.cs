@@ -12,6 +12,7 @@ namespace Beacon_Configuration_1000_Series
     {
         private BeaconConfig mainForm;
         private bool programming = false;
+        private bool beaconInitialised = false;
 
         private Label labelTAT;
         private TextBox textBoxTAT;
@@ -27,7 +28,7 @@ namespace Beacon_Configuration_1000_Series
             this.mainForm = mainForm;
             InitializeComponent();
 
-            textBoxTAT.Text = mainForm.TATx.ToString();
+            textBoxTAT.Text = Convert.ToString(mainForm.TATx);
             textBoxSigmaCode.Text = mainForm.beacon.SigmaCode;
             timerStatus.Start();
         }
@@ -40,15 +41,16 @@ namespace Beacon_Configuration_1000_Series
                 buttonTerminate.Enabled = false;
                 labelStatus.Text = "Beacon programmed - connect the next beacon";
             }
-            else if (!programming && !mainForm.initialisedBeacon)
+            // initialisedBeacon is set once a connected Sigma 2 beacon has answered ST
+            if (mainForm.initialisedBeacon != beaconInitialised)
             {
-                labelStatus.Text = "Connect a Sigma 2 beacon";
+                beaconInitialised = mainForm.initialisedBeacon;
+                if (!programming)
+                {
+                    labelStatus.Text = beaconInitialised ? "Beacon ready to program" : "Connect a Sigma 2 beacon";
+                }
             }
-            else if (!programming && labelStatus.Text == "Connect a Sigma 2 beacon")
-            {
-                labelStatus.Text = "Beacon ready to program";
-            }
-            buttonProgram.Enabled = mainForm.initialisedBeacon && !programming;
+            buttonProgram.Enabled = beaconInitialised && !programming;
         }
 
         private void buttonProgram_Click(object sender, EventArgs e)

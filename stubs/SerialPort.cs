@@ -1,7 +1,9 @@
 // Stand-in for System.IO.Ports.SerialPort, compiled into the program where Mono's can't be used
 // (it never raises DataReceived on Linux and can't open a pseudo-terminal). It reads and writes
-// the device file through libc, with only the members the program calls. Baud rate, data bits,
-// parity and stop bits are kept but not applied: the beacon stand-in's pseudo-terminal is raw.
+// the device file through libc, with only the members the program calls. Once the device's other
+// end has gone away, ReadLine throws and what is written is lost, as on a line with nothing on it.
+// Baud rate, data bits, parity and stop bits are kept but not applied: the beacon stand-in's
+// pseudo-terminal is raw.
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -17,8 +19,8 @@ namespace System.IO.Ports
         private readonly StringBuilder received = new StringBuilder();
         private readonly object sync = new object();
         private Decoder decoder;
-        private int fd = -1;
-        private bool broken;
+        private volatile int fd = -1;
+        private volatile bool broken;
         private Thread reader, raiser;
 
         public SerialPort() : this(null)
@@ -62,7 +64,7 @@ namespace System.IO.Ports
 
         public void Open()
         {
-            if (IsOpen)
+            if (fd >= 0)
                 throw new InvalidOperationException("The port is already open.");
             int handle = open(portName, O_RDWR | O_NOCTTY);
             if (handle < 0)
@@ -78,7 +80,7 @@ namespace System.IO.Ports
 
         public void Close()
         {
-            if (!IsOpen)
+            if (fd < 0)
                 return;
             int handle = fd;
             lock (sync)
@@ -104,8 +106,10 @@ namespace System.IO.Ports
 
         public void Write(string text)
         {
-            if (!IsOpen || broken)
+            if (!IsOpen)
                 throw new InvalidOperationException("The port is closed.");
+            if (broken)
+                return;         // As on a line with nothing at its other end
             byte[] bytes = Encoding.GetBytes(text);
             if (write(fd, bytes, (IntPtr)bytes.Length).ToInt64() != bytes.Length)
                 throw new IOException("Write to " + portName + " failed (errno " + Marshal.GetLastWin32Error() + ")");
@@ -144,7 +148,7 @@ namespace System.IO.Ports
             byte[] bytes = new byte[256];
             char[] chars = new char[256];
             PollFd[] poller = { new PollFd { fd = fd, events = POLLIN } };
-            while (IsOpen)
+            while (fd >= 0)
             {
                 int ready = poll(poller, (IntPtr)1, 100);
                 if (ready == 0 || (ready < 0 && Marshal.GetLastWin32Error() == EINTR))
@@ -176,7 +180,7 @@ namespace System.IO.Ports
                 {
                     while (received.Length == 0 && IsOpen && !broken)
                         Monitor.Wait(sync);
-                    if (!IsOpen || received.Length == 0)
+                    if (fd < 0 || received.Length == 0)
                         return;
                 }
                 SerialDataReceivedEventHandler handler = DataReceived;

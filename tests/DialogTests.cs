@@ -89,34 +89,26 @@ namespace Beacon_Configuration_1000_Series.Tests
         [Fact]
         public void MultiFireWizardProgramsASigma2Beacon()
         {
-            var form = Ui.Start();
-            try
+            Ui.WithBeacon("--model 1100D", (form, beacon) =>
             {
                 Ui.Get<ToolStripMenuItem>(form, "multiFireWizardToolStripMenuItem").PerformClick();
                 var wizard = Application.OpenForms.OfType<MultifireConfig>().Single();
-                using (var beacon = new StandIn("--model 1100D"))
-                {
-                    Ui.ChoosePort(form, beacon.Port);
-                    var program = (Button)Ui.Find(wizard, "buttonProgram");
-                    Assert.True(Ui.Until(() => program.Enabled));
+                Ui.ChoosePort(form, beacon.Port);
+                var program = (Button)Ui.Find(wizard, "buttonProgram");
+                Assert.True(Ui.Until(() => program.Enabled));
 
-                    Ui.Find(wizard, "textBoxTAT").Text = "120";
-                    Ui.Find(wizard, "textBoxSigmaCode").Text = "21003";
-                    program.PerformClick();
-                    Assert.True(Ui.Find(wizard, "buttonTerminate").Enabled);
+                Ui.Find(wizard, "textBoxTAT").Text = "120";
+                Ui.Find(wizard, "textBoxSigmaCode").Text = "21003";
+                program.PerformClick();
+                Assert.True(Ui.Find(wizard, "buttonTerminate").Enabled);
 
-                    Assert.True(Ui.Until(() => Ui.Find(wizard, "labelStatus").Text.Contains("programmed")));
-                    Assert.False(Ui.Find(wizard, "buttonTerminate").Enabled);
-                    Assert.True(beacon.Holds("ST", "120"));
-                    Assert.True(beacon.Holds("SC", "21003"));
-                    Assert.Equal(120, form.TATx);
-                }
+                Assert.True(Ui.Until(() => Ui.Find(wizard, "labelStatus").Text.Contains("programmed")));
+                Assert.False(Ui.Find(wizard, "buttonTerminate").Enabled);
+                Assert.True(beacon.Holds("ST", "120"));
+                Assert.True(beacon.Holds("SC", "21003"));
+                Assert.Equal(120, form.TATx);
                 wizard.Close();
-            }
-            finally
-            {
-                Ui.Stop(form);
-            }
+            });
         }
     }
 }

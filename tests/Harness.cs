@@ -45,6 +45,23 @@ namespace Beacon_Configuration_1000_Series.Tests
         }
 
         /// <summary>
+        /// Runs a test on the started window with a beacon stand-in of its own.
+        /// </summary>
+        public static void WithBeacon(string standIn, Action<BeaconConfig, StandIn> test)
+        {
+            var form = Start();
+            try
+            {
+                using (var beacon = new StandIn(standIn))
+                    test(form, beacon);
+            }
+            finally
+            {
+                Stop(form);
+            }
+        }
+
+        /// <summary>
         /// Pumps messages until the condition holds; false when it did not hold in time.
         /// </summary>
         public static bool Until(Func<bool> condition, double seconds = 60)
@@ -81,20 +98,20 @@ namespace Beacon_Configuration_1000_Series.Tests
         }
 
         /// <summary>
-        /// Runs open, which shows a modal form, and hands each form that appears meanwhile to answer
-        /// on the UI thread; answer returns true once it has dealt with the one it waits for.
+        /// Runs open, which shows modal forms, and hands each form that appears meanwhile to the
+        /// answers in turn, on the UI thread; an answer returns true once it has dealt with its form.
         /// </summary>
-        public static void Modal(Action open, Func<Form, bool> answer)
+        public static void Modal(Action open, params Func<Form, bool>[] answers)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            bool done = false;
+            int answered = 0;
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).ToList())
                 {
-                    if (!done && f.Visible && answer(f))
-                        done = true;
+                    if (answered < answers.Length && f.Visible && answers[answered](f))
+                        answered++;
                 }
             };
             timer.Start();
@@ -106,7 +123,38 @@ namespace Beacon_Configuration_1000_Series.Tests
             {
                 timer.Stop();
             }
-            Assert.True(done, "the dialog did not appear");
+            Assert.True(answered == answers.Length, "a dialog did not appear");
+        }
+
+        /// <summary>
+        /// Answers a file dialog with the path.
+        /// </summary>
+        public static Func<Form, bool> FileDialog(string path)
+        {
+            return dialog =>
+            {
+                var name = dialog.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*."));
+                if (name == null)
+                    return false;
+                name.Text = path;
+                ((Button)dialog.AcceptButton).PerformClick();
+                return true;
+            };
+        }
+
+        /// <summary>
+        /// Answers a message box with its default button, keeping its caption.
+        /// </summary>
+        public static Func<Form, bool> MessageBox(Action<string> caption)
+        {
+            return dialog =>
+            {
+                if (!dialog.GetType().FullName.Contains("MessageBox"))
+                    return false;
+                caption(dialog.Text);
+                ((Button)dialog.AcceptButton).PerformClick();
+                return true;
+            };
         }
 
         public static Control Find(Control parent, string name)
@@ -126,6 +174,39 @@ namespace Beacon_Configuration_1000_Series.Tests
                 return menu.DropDownItems.ContainsKey(port);
             }));
             menu.DropDownItems[port].PerformClick();
+        }
+
+        /// <summary>
+        /// Chooses the stand-in's port and waits until the beacon is read and the queue is empty.
+        /// </summary>
+        public static void Connect(BeaconConfig form, StandIn beacon)
+        {
+            ChoosePort(form, beacon.Port);
+            Assert.True(Until(() => form.beaconReady && Idle(form)), "the beacon did not connect");
+        }
+
+        public static bool Idle(BeaconConfig form)
+        {
+            return Get<System.Collections.ICollection>(form, "commandOutQueue").Count == 0 && form.machineState == BeaconConfig.MachineStates.Idle;
+        }
+
+        /// <summary>
+        /// Picks an item of a combo box as a user does: focus, then the choice.
+        /// </summary>
+        public static void Pick(BeaconConfig form, string comboBox, string item)
+        {
+            var box = Get<ComboBox>(form, comboBox);
+            Assert.True(Until(() => box.Enabled && box.Visible && box.Focus()), comboBox + " can't take the focus");
+            int index = box.FindStringExact(item);
+            Assert.True(index >= 0, item + " is not in " + comboBox);
+            box.SelectedIndex = index;
+            Call(box, "OnSelectionChangeCommitted", EventArgs.Empty);
+        }
+
+        public static string Text(BeaconConfig form, string control)
+        {
+            var item = Get<object>(form, control);
+            return item is ToolStripItem ? ((ToolStripItem)item).Text : ((Control)item).Text;
         }
     }
 

@@ -1,0 +1,105 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Beacon_Configuration_1000_Series.Tests
+{
+    public class FileTests
+    {
+        static string Folder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "beacon-files-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void SaveAsThenOpenAppliesTheSetupToAnotherBeacon()
+        {
+            string file = Path.Combine(Folder(), "harbour.bcf");
+            var form = Ui.Start();
+            try
+            {
+                using (var first = new StandIn("--model 1100D --channel 05"))
+                {
+                    Ui.Connect(form, first);
+                    Ui.Get<RichTextBox>(form, "richTextBox1").Text = "Harbour wall\nNorth";
+                    Ui.Modal(() => Ui.Get<ToolStripButton>(form, "toolStripButtonSaveAsBeaconConfigFile").PerformClick(), Ui.FileDialog(file));
+                }
+                string saved = File.ReadAllText(file);
+                Assert.Contains("ChannelNo=05", saved);
+                Assert.Contains("Description=Harbour wall<CR>North", saved);
+                Assert.True(Ui.HasEvent(form, "Beacon Disconnected"));
+                Ui.Call(form, "updateComPortMenu");
+
+                using (var second = new StandIn("--model 1100D --channel 01"))
+                {
+                    Ui.Connect(form, second);
+                    Ui.Modal(() => Ui.Get<ToolStripButton>(form, "toolStripButtonOpenBeaconConfigFile").PerformClick(), Ui.FileDialog(file));
+                    Assert.True(Ui.HasEvent(form, "Beacon Config File Applied - harbour"));
+                    Assert.True(second.Holds("CH", "05"));
+                    Assert.True(Ui.Until(() => Ui.Text(form, "richTextBox1") == "Harbour wall\nNorth"));
+                }
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void ADroppedSpreadSpectrumSetupIsRefusedWithoutSpreadSpectrum()
+        {
+            string file = Path.Combine(Folder(), "spread.bcf");
+            File.WriteAllText(file, "[1000 Series Beacon Configuration File]\n[Beacon Configuration]\nDescription=Spread\nChannelNo=E5\n");
+            Ui.WithBeacon("--model 1210 --firmware 1.12 --channel 01", (form, beacon) =>
+            {
+                Ui.Connect(form, beacon);
+                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+                Ui.Call(form, "OnDragOver", drop);
+                Assert.Equal(DragDropEffects.Copy, drop.Effect);
+                Ui.Call(form, "OnDragDrop", drop);
+                Assert.True(Ui.HasEvent(form, "No Spread Spectrum Support on connected Beacon"));
+                Assert.True(Ui.HasEvent(form, "spread - Invalid Configuration for Currently Connected Beacon"));
+                Ui.Until(() => false, 2);
+                Assert.Equal("01", beacon.State()["CH"]);
+            });
+        }
+
+        [Fact]
+        public void SonardyneFeatureEnableAndDisableFromAnAddOnFile()
+        {
+            string folder = Folder();
+            string addOn = Path.Combine(folder, "wideband.baf"), other = Path.Combine(folder, "other.baf");
+            File.WriteAllLines(addOn, new[] { "24680", "1", "11", "12", "13", "14", "15", "16", "17", "18" });
+            File.WriteAllLines(other, new[] { "99999", "1", "11", "12", "13", "14", "15", "16", "17", "18" });
+            Ui.WithBeacon("--model 1100D --serial 24680 --firmware 4.06", (form, beacon) =>
+            {
+                Ui.Connect(form, beacon);
+                string caption = null;
+                Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, "enableToolStripMenuItem4").PerformClick(), Ui.FileDialog(other), Ui.MessageBox(c => caption = c));
+                Assert.Equal("Invalid File", caption);
+                Assert.Equal("0", beacon.State()["WE"]);
+
+                Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, "enableToolStripMenuItem4").PerformClick(), Ui.FileDialog(addOn));
+                Assert.True(Ui.HasEvent(form, "Sonardyne Enable Completed"));
+                Assert.True(beacon.Holds("WE", "1"));
+                Assert.Equal("11", beacon.State()["W1"]);
+                Assert.Equal("18", beacon.State()["W8"]);
+                Assert.True(Ui.Until(() => form.beacon.SonardyneWidebandEnabled));
+
+                File.WriteAllLines(addOn, new[] { "24680", "0" });
+                Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, "disableToolStripMenuItem4").PerformClick(), Ui.FileDialog(addOn));
+                Assert.True(beacon.Holds("WE", "0"));
+                Assert.True(Ui.Until(() => !form.beacon.SonardyneWidebandEnabled));
+
+                caption = null;
+                Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, "enableToolStripMenuItem1").PerformClick(), Ui.FileDialog(addOn), Ui.MessageBox(c => caption = c));
+                Assert.Equal("Invalid File", caption);
+
+                Ui.Get<Button>(form, "buttonClearEvents").PerformClick();
+                Assert.Empty(Ui.Events(form));
+            });
+        }
+    }
+}
