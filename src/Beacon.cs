@@ -341,6 +341,49 @@ namespace Beacon_Configuration_1000_Series
         {
             char[] charSeparators = new char[] { '\n', '\r' };
             string[] lines = setup.Split(charSeparators, StringSplitOptions.RemoveEmptyEntries);
+
+            foreach (string line in lines)
+            {
+                // Each setting is "key=value", split at the first '='. The section line has no '='
+                // and is skipped, as is any key ToString does not write.
+                int separator = line.IndexOf('=');
+                if (separator < 0)
+                {
+                    continue;
+                }
+                string value = line.Substring(separator + 1);
+
+                switch (line.Substring(0, separator))
+                {
+                    case "Description":
+                        Description = value;
+                        break;
+                    case "ChannelNo":
+                        SwitchString = value;
+                        break;
+                    case "DepthModeOn":
+                        DepthTelemetryOn = bool.Parse(value);
+                        break;
+                    case "SonardyneACA":
+                        SonarydyneSerialNo = value;
+                        break;
+                    case "SonardyneTATMultiple":
+                        SonardyneTATMultiple = int.Parse(value);
+                        break;
+                    case "IxBlueReplyCode":
+                        IxBlueReplyCode = int.Parse(value);
+                        break;
+                    case "IxBlueTAT":
+                        IxBlueTAT = int.Parse(value);
+                        break;
+                    case "VNavID":
+                        VNavID = int.Parse(value);
+                        break;
+                    case "SigmaCode":
+                        SigmaCode = value;
+                        break;
+                }
+            }
         }
         #endregion fromString
 

@@ -153,7 +153,7 @@ namespace Beacon_Configuration_1000_Series
                 // which it is given through /PORT=.
                 comPortClose();
 
-                processParams.FileName = @"BeaconProgrammer.exe";
+                processParams.FileName = beaconProgrammerPath + "\\BeaconProgrammer.exe";    // Mono does not look for a bare name in WorkingDirectory
 
                 processParams.WorkingDirectory = beaconProgrammerPath;
                 processParams.Arguments = "/PORT=" + currentSerialPort;

@@ -26,6 +26,18 @@ namespace Beacon_Configuration_1000_Series.Tests
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             var form = new BeaconConfig(new string[0]);
             form.Show();
+            // A modal dialog that no test answers would wait for ever: close it after 5 to 10 s
+            var seen = new List<Form>();
+            var watchdog = new System.Windows.Forms.Timer { Interval = 5000 };
+            watchdog.Tick += (s, e) =>
+            {
+                var open = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+                foreach (Form dialog in open.Intersect(seen))
+                    dialog.Close();
+                seen = open;
+            };
+            form.FormClosed += (s, e) => watchdog.Dispose();
+            watchdog.Start();
             Assert.True(Until(() => form.machineState != BeaconConfig.MachineStates.ProgramLoaded));
             return form;
         }
