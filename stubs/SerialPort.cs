@@ -54,12 +54,7 @@ namespace System.IO.Ports
 
         public static string[] GetPortNames()
         {
-            string[] ports = new string[0];
-            foreach (string pattern in new[] { "ttyS*", "ttyUSB*", "ttyACM*" })
-            {
-                ports = ports.Concat(Directory.GetFiles("/dev", pattern)).ToArray();
-            }
-            return ports;
+            return new[] { "ttyS*", "ttyUSB*", "ttyACM*" }.SelectMany(pattern => Directory.GetFiles("/dev", pattern)).ToArray();
         }
 
         public void Open()
@@ -88,8 +83,7 @@ namespace System.IO.Ports
                 fd = -1;
                 Monitor.PulseAll(sync);
             }
-            if (Thread.CurrentThread != reader)
-                reader.Join();
+            reader.Join();
             close(handle);
         }
 
