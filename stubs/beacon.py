@@ -6,6 +6,10 @@ It keeps what it is sent and answers queries from it; a command it doesn't know,
 model lacks (by the capability rules in Beacon.cs), gets status 0x0008. With --state FILE it
 writes what it holds there, one "NAME=value" a line, after every command.
 
+The Sonardyne add-on is a purchase that the beacon judges, and a stand-in can't judge a real
+unlock code, so it refuses them all: W1-W8, and WE with any value but 0, get status 0x0008 and
+change nothing. WE,0 (disable) is accepted; --wideband is a beacon that already has the add-on.
+
   python3 stubs/beacon.py 5 --model 1100D --serial 12345 --firmware 4.06
 """
 import argparse, os, pty, signal, sys, time, tty
@@ -106,6 +110,8 @@ class Beacon:
             self.factory = True
         elif name == "BE":
             self.charging = False
+        elif name[0] == "W" and (name != "WE" or value != "0"):
+            return INVALID
         elif name == "DT":
             self.held[name] = "1" if int(value) == 1 else "0"
         elif name in ("WE", "IBE"):

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -67,35 +68,30 @@ namespace Beacon_Configuration_1000_Series.Tests
         }
 
         [Fact]
-        public void SonardyneFeatureEnableAndDisableFromAnAddOnFile()
+        public void SonardyneAddOnCodesAreRefusedByTheBeaconAndAnotherSerialsFileByTheProgram()
         {
-            string folder = Folder();
-            string addOn = Path.Combine(folder, "wideband.baf"), other = Path.Combine(folder, "other.baf");
-            File.WriteAllLines(addOn, new[] { "24680", "1", "11", "12", "13", "14", "15", "16", "17", "18" });
+            string other = Path.Combine(Folder(), "other.baf");
             File.WriteAllLines(other, new[] { "99999", "1", "11", "12", "13", "14", "15", "16", "17", "18" });
             Ui.WithBeacon("--model 1100D --serial 24680 --firmware 4.06", (form, beacon) =>
             {
                 Ui.Connect(form, beacon);
-                string caption = null;
-                Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, "enableToolStripMenuItem4").PerformClick(), Ui.FileDialog(other), Ui.MessageBox(c => caption = c));
-                Assert.Equal("Invalid File", caption);
+                foreach (string item in new[] { "enableToolStripMenuItem4", "disableToolStripMenuItem4", "enableToolStripMenuItem1" })
+                {
+                    string caption = null;
+                    Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, item).PerformClick(), Ui.FileDialog(other), Ui.MessageBox(c => caption = c));
+                    Assert.Equal("Invalid File", caption);
+                }
                 Assert.Equal("0", beacon.State()["WE"]);
 
-                Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, "enableToolStripMenuItem4").PerformClick(), Ui.FileDialog(addOn));
-                Assert.True(Ui.HasEvent(form, "Sonardyne Enable Completed"));
-                Assert.True(beacon.Holds("WE", "1"));
-                Assert.Equal("11", beacon.State()["W1"]);
-                Assert.Equal("18", beacon.State()["W8"]);
-                Assert.True(Ui.Until(() => form.beacon.SonardyneWidebandEnabled));
-
-                File.WriteAllLines(addOn, new[] { "24680", "0" });
-                Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, "disableToolStripMenuItem4").PerformClick(), Ui.FileDialog(addOn));
-                Assert.True(beacon.Holds("WE", "0"));
-                Assert.True(Ui.Until(() => !form.beacon.SonardyneWidebandEnabled));
-
-                caption = null;
-                Ui.Modal(() => Ui.Get<ToolStripMenuItem>(form, "enableToolStripMenuItem1").PerformClick(), Ui.FileDialog(addOn), Ui.MessageBox(c => caption = c));
-                Assert.Equal("Invalid File", caption);
+                // Behind the file check, as a valid add-on would reach it: the beacon judges the codes
+                Ui.Call(form, "doCommandSendSonardyne", (object)File.ReadAllLines(other));
+                string[] failed = new[] { "WE", "W1", "W2", "W3", "W4", "W5", "W6", "W7", "W8" }.Select(p => "Command Failed - Sonardyne " + p).ToArray();
+                Assert.True(Ui.Until(() => Ui.Events(form).Where(e => e.StartsWith("Command Failed")).Reverse().SequenceEqual(failed)));
+                Assert.Contains("Invalid Command - Sonardyne W8", Ui.Events(form));
+                Assert.DoesNotContain("Sonardyne Enable Completed", Ui.Events(form));
+                Assert.Equal("0", beacon.State()["WE"]);
+                Assert.False(beacon.State().ContainsKey("W1"));
+                Assert.False(form.beacon.SonardyneWidebandEnabled);
 
                 Ui.Get<Button>(form, "buttonClearEvents").PerformClick();
                 Assert.Empty(Ui.Events(form));

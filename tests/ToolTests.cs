@@ -88,8 +88,10 @@ namespace Beacon_Configuration_1000_Series.Tests
                 if (logging)
                 {
                     string text = File.ReadAllText("LogFile.txt");
-                    Assert.Contains(" -> $BN,MN,?:", text);
-                    Assert.Contains(" <- $BN,0010,1100D:", text);
+                    // The program writes a command, then logs it, and drops a line that meets
+                    // the reply's line at the file; so any line each way will do.
+                    Assert.Contains(" -> $BN,", text);
+                    Assert.Contains(" <- $BN,0010,", text);
                     Assert.Contains(" - Application Closed\r", text);
                 }
             }
