@@ -853,7 +853,7 @@ namespace Beacon_Configuration_1000_Series
             // 
             // radioButtonQuickSetA1
             // 
-            this.radioButtonQuickSetA1.AutoSize = true;
+            this.radioButtonQuickSetA1.Size = new System.Drawing.Size(50, 24);
             this.radioButtonQuickSetA1.Name = "radioButtonQuickSetA1";
             this.radioButtonQuickSetA1.Location = new System.Drawing.Point(15, 25);
             this.radioButtonQuickSetA1.Text = "A1";
@@ -863,7 +863,7 @@ namespace Beacon_Configuration_1000_Series
             // 
             // radioButtonQuickSetA2
             // 
-            this.radioButtonQuickSetA2.AutoSize = true;
+            this.radioButtonQuickSetA2.Size = new System.Drawing.Size(50, 24);
             this.radioButtonQuickSetA2.Name = "radioButtonQuickSetA2";
             this.radioButtonQuickSetA2.Location = new System.Drawing.Point(15, 55);
             this.radioButtonQuickSetA2.Text = "A2";
@@ -873,7 +873,7 @@ namespace Beacon_Configuration_1000_Series
             // 
             // radioButtonQuickSetA3
             // 
-            this.radioButtonQuickSetA3.AutoSize = true;
+            this.radioButtonQuickSetA3.Size = new System.Drawing.Size(50, 24);
             this.radioButtonQuickSetA3.Name = "radioButtonQuickSetA3";
             this.radioButtonQuickSetA3.Location = new System.Drawing.Point(15, 85);
             this.radioButtonQuickSetA3.Text = "A3";
@@ -883,7 +883,7 @@ namespace Beacon_Configuration_1000_Series
             // 
             // radioButtonQuickSetB1
             // 
-            this.radioButtonQuickSetB1.AutoSize = true;
+            this.radioButtonQuickSetB1.Size = new System.Drawing.Size(50, 24);
             this.radioButtonQuickSetB1.Name = "radioButtonQuickSetB1";
             this.radioButtonQuickSetB1.Location = new System.Drawing.Point(110, 25);
             this.radioButtonQuickSetB1.Text = "B1";
@@ -893,7 +893,7 @@ namespace Beacon_Configuration_1000_Series
             // 
             // radioButtonQuickSetB2
             // 
-            this.radioButtonQuickSetB2.AutoSize = true;
+            this.radioButtonQuickSetB2.Size = new System.Drawing.Size(50, 24);
             this.radioButtonQuickSetB2.Name = "radioButtonQuickSetB2";
             this.radioButtonQuickSetB2.Location = new System.Drawing.Point(110, 55);
             this.radioButtonQuickSetB2.Text = "B2";
@@ -903,7 +903,7 @@ namespace Beacon_Configuration_1000_Series
             // 
             // radioButtonQuickSetB3
             // 
-            this.radioButtonQuickSetB3.AutoSize = true;
+            this.radioButtonQuickSetB3.Size = new System.Drawing.Size(50, 24);
             this.radioButtonQuickSetB3.Name = "radioButtonQuickSetB3";
             this.radioButtonQuickSetB3.Location = new System.Drawing.Point(110, 85);
             this.radioButtonQuickSetB3.Text = "B3";
@@ -913,7 +913,7 @@ namespace Beacon_Configuration_1000_Series
             // 
             // radioButtonQuickSetC1
             // 
-            this.radioButtonQuickSetC1.AutoSize = true;
+            this.radioButtonQuickSetC1.Size = new System.Drawing.Size(50, 24);
             this.radioButtonQuickSetC1.Name = "radioButtonQuickSetC1";
             this.radioButtonQuickSetC1.Location = new System.Drawing.Point(205, 25);
             this.radioButtonQuickSetC1.Text = "C1";
@@ -923,7 +923,7 @@ namespace Beacon_Configuration_1000_Series
             // 
             // radioButtonQuickSetC2
             // 
-            this.radioButtonQuickSetC2.AutoSize = true;
+            this.radioButtonQuickSetC2.Size = new System.Drawing.Size(50, 24);
             this.radioButtonQuickSetC2.Name = "radioButtonQuickSetC2";
             this.radioButtonQuickSetC2.Location = new System.Drawing.Point(205, 55);
             this.radioButtonQuickSetC2.Text = "C2";
@@ -933,7 +933,7 @@ namespace Beacon_Configuration_1000_Series
             // 
             // radioButtonQuickSetC3
             // 
-            this.radioButtonQuickSetC3.AutoSize = true;
+            this.radioButtonQuickSetC3.Size = new System.Drawing.Size(50, 24);
             this.radioButtonQuickSetC3.Name = "radioButtonQuickSetC3";
             this.radioButtonQuickSetC3.Location = new System.Drawing.Point(205, 85);
             this.radioButtonQuickSetC3.Text = "C3";
