@@ -75,8 +75,6 @@ class Beacon:
                  "IBT": self.ixblue() and self.held["IBE"] == "1", "VBC": self.is12or13(),
                  "SC": self.sigma2(), "ST": self.sigma2(), "BS": self.is12or13(), "ID": self.is12or13(),
                  "BE": self.is12or13()}
-        for n in range(1, 9):
-            rules["W%d" % n] = rules["WE"]
         return rules.get(name, name in ("MN", "SN", "CH", "FW", "BV", "SS", "FM"))
 
     def status(self):
@@ -110,7 +108,7 @@ class Beacon:
             self.factory = True
         elif name == "BE":
             self.charging = False
-        elif name[0] == "W" and (name != "WE" or value != "0"):
+        elif name == "WE" and value != "0":
             return INVALID
         elif name == "DT":
             self.held[name] = "1" if int(value) == 1 else "0"
@@ -127,8 +125,7 @@ class Beacon:
             return self.reply(INVALID, [])
         name = fields[1]
         value = ",".join(fields[2:]) if len(fields) > 2 else "?"
-        known = name in self.held or name in ("FW", "FS", "BV", "BS", "ID", "FM", "BE", "SS") or \
-            (len(name) == 2 and name[0] == "W" and name[1] in "12345678")
+        known = name in self.held or name in ("FW", "FS", "BV", "BS", "ID", "FM", "BE", "SS")
         if not known or not self.supported(name):
             return self.reply(INVALID, [])
         if value == "?" or name in ("FW", "BV", "BS", "ID") and len(fields) == 2:
