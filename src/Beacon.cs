@@ -733,10 +733,9 @@ namespace Beacon_Configuration_1000_Series
                 }
                 else if (Is1200or1300Series)
                 {
-                    // Needs at least five characters and a numeric first four, because int.Parse
-                    // throws on a model number such as "12AB". A four-character model such as
-                    // "1200" falls through to not available.
-                    if (modelNo.Length > 4)
+                    // The first four characters are parsed as the model number, so a model such as
+                    // "1210" qualifies, and int.Parse throws on one such as "12AB".
+                    if (modelNo.Length >= 4)
                     {
                         if (int.Parse(modelNo.Substring(0, 4)) >= 1200)
                         {

@@ -288,11 +288,11 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandSetAll()
         {
             // The MS and MT writes are queued only for beacons that report Sonardyne wideband
-            // compatibility.
+            // compatibility. The TAT multiple is sent in hex, as the set-reply handler reads it.
             if (beacon.IsSonardyneWidebandCompatible)
             {
                 doCommandMS(beacon.SonarydyneSerialNo);
-                doCommandMT(beacon.SonardyneTATMultiple.ToString());
+                doCommandMT(beacon.SonardyneTATMultiple.ToString("X1"));
             }
 
             if (beacon.IsDTCommandCompliant)

@@ -148,8 +148,8 @@ namespace Beacon_Configuration_1000_Series
             else
             {
                 // While disconnected or not ready, every field is cleared and the channel pickers
-                // are reset to their placeholder at index 0. The channel list may still be empty,
-                // hence the count check.
+                // are reset to their placeholder at index 0. Either list may be empty (the mode
+                // list has no entries without ChannelData.dat), hence the count checks.
                 textBoxModelNo.Text = "";
                 textBoxSerialNo.Text = "";
                 textBoxBatteryVoltage.Text = "";
@@ -162,7 +162,10 @@ namespace Beacon_Configuration_1000_Series
 
                 comboBoxChannelMode.Enabled = false;
                 comboBoxChannelNo.Enabled = false;
-                comboBoxChannelMode.SelectedIndex = 0;
+                if (comboBoxChannelMode.Items.Count != 0)
+                {
+                    comboBoxChannelMode.SelectedIndex = 0;
+                }
                 
                 if (comboBoxChannelNo.Items.Count != 0)
                 {
@@ -209,7 +212,7 @@ namespace Beacon_Configuration_1000_Series
         private void doQuickSetProcessing(int quickSetChannel)
         {
 
-            doQuickSetCommand(quickSetValues[quickSetChannel, 0], quickSetValues[quickSetChannel, 1], quickSetValues[quickSetChannel, 2]);
+            doQuickSetCommand(quickSetValues[quickSetChannel, 1], quickSetValues[quickSetChannel, 2], quickSetValues[quickSetChannel, 3]);
 
 
 
@@ -498,8 +501,8 @@ namespace Beacon_Configuration_1000_Series
             string config_line = "";
             bool continue_loop = true;
 
-            // Only the spread-spectrum check sets this to false. A parse exception ends the loop
-            // with the settings read so far already applied, and still returns true.
+            // The spread-spectrum check sets this to false, and so does a parse exception, which
+            // ends the loop with the settings read so far left in the beacon object.
             bool configOk = true; //assume will be ok...
 
             try
@@ -623,6 +626,7 @@ namespace Beacon_Configuration_1000_Series
             }
             catch
             {
+                configOk = false;
             }
 
 
@@ -1340,10 +1344,10 @@ namespace Beacon_Configuration_1000_Series
                 EventItem newEvent = new EventItem(DateTime.Now, newDescription, (int)eventType);
                 events.Add(newEvent);
 
-                // Keeps the stored list at most eventItemsMax entries long.
+                // Keeps the stored list at most eventItemsMax entries long, dropping the oldest.
                 if (events.Count > eventItemsMax)
                 {
-                    events.RemoveAt(eventItemsMax);
+                    events.RemoveAt(0);
                 }
 
                 addListItem(newDescription, eventType);

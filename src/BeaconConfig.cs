@@ -277,6 +277,9 @@ namespace Beacon_Configuration_1000_Series
         }
       }
 
+      // comPortInitialise attaches the handler to each port it creates, so it is detached first
+      // rather than attached twice.
+      beaconSerialPort.DataReceived -= new SerialDataReceivedEventHandler(beaconSerialPort_DataReceived);
       beaconSerialPort.DataReceived += new SerialDataReceivedEventHandler(beaconSerialPort_DataReceived);
 
       // RunWorkerAsync throws if the worker is already running, hence the IsBusy check.

@@ -64,7 +64,7 @@ class Beacon:
         model = self.held["MN"]
         if self.series() == "11":
             return True
-        if self.is12or13() and len(model) > 4 and model[:4].isdigit() and int(model[:4]) >= 1200:
+        if self.is12or13() and len(model) >= 4 and model[:4].isdigit() and int(model[:4]) >= 1200:
             return self.fw() >= (1.12 if self.series() == "12" else 1.16)
         return False
 

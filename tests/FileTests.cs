@@ -48,6 +48,14 @@ namespace Beacon_Configuration_1000_Series.Tests
             }
         }
 
+        static DragEventArgs Drop(BeaconConfig form, string file)
+        {
+            var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+            Ui.Call(form, "OnDragOver", drop);
+            Ui.Call(form, "OnDragDrop", drop);
+            return drop;
+        }
+
         [Fact]
         public void ADroppedSpreadSpectrumSetupIsRefusedWithoutSpreadSpectrum()
         {
@@ -56,14 +64,32 @@ namespace Beacon_Configuration_1000_Series.Tests
             Ui.WithBeacon("--model 1210 --firmware 1.12 --channel 01", (form, beacon) =>
             {
                 Ui.Connect(form, beacon);
-                var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
-                Ui.Call(form, "OnDragOver", drop);
-                Assert.Equal(DragDropEffects.Copy, drop.Effect);
-                Ui.Call(form, "OnDragDrop", drop);
+                Assert.Equal(DragDropEffects.Copy, Drop(form, file).Effect);
                 Assert.True(Ui.HasEvent(form, "No Spread Spectrum Support on connected Beacon"));
                 Assert.True(Ui.HasEvent(form, "spread - Invalid Configuration for Currently Connected Beacon"));
                 Ui.Until(() => false, 2);
                 Assert.Equal("01", beacon.State()["CH"]);
+            });
+        }
+
+        [Fact]
+        public void ADroppedSetupSendsItsTATMultipleInHexAndOneWithAnUnreadableValueIsRefused()
+        {
+            string good = Path.Combine(Folder(), "quay.bcf"), bad = Path.Combine(Folder(), "bad.bcf");
+            File.WriteAllText(good, "[Beacon Configuration]\nDescription=Quay\nChannelNo=05\nSonardyneTATMultiple=12\n");
+            File.WriteAllText(bad, "[Beacon Configuration]\nDescription=Bad\nChannelNo=07\nIxBlueTAT=fast\n");
+            Ui.WithBeacon("--model 1100D --firmware 4.06 --wideband --channel 01", (form, beacon) =>
+            {
+                Ui.Connect(form, beacon);
+                Drop(form, good);
+                Assert.True(Ui.HasEvent(form, "Beacon Config File Applied - quay"));
+                Assert.True(beacon.Holds("CH", "05"));
+                Assert.Equal("C", beacon.State()["MT"]);
+
+                Drop(form, bad);
+                Assert.True(Ui.HasEvent(form, "bad - Invalid Configuration for Currently Connected Beacon"));
+                Ui.Until(() => false, 2);
+                Assert.Equal("05", beacon.State()["CH"]);
             });
         }
 

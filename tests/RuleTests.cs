@@ -30,7 +30,7 @@ namespace Beacon_Configuration_1000_Series.Tests
         [InlineData("1210A", 1.11, false)]
         [InlineData("1310A", 1.16, true)]
         [InlineData("1310A", 1.15, false)]
-        [InlineData("1210", 1.20, false)]
+        [InlineData("1210", 1.20, true)]
         [InlineData("1000D", 4.06, false)]
         public void Sigma2ByModelAndFirmware(string model, double firmware, bool compatible)
         {

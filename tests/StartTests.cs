@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -27,6 +29,30 @@ namespace Beacon_Configuration_1000_Series.Tests
             finally
             {
                 Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void WithoutChannelDataTheWindowStillPaints()
+        {
+            string data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ChannelData.dat");
+            File.Move(data, data + ".away");
+            try
+            {
+                var form = Ui.Start();
+                try
+                {
+                    Assert.Empty(Ui.Get<ComboBox>(form, "comboBoxChannelMode").Items);
+                    Assert.True(Ui.Until(() => Ui.Text(form, "richTextBox1") == "None", 20));
+                }
+                finally
+                {
+                    Ui.Stop(form);
+                }
+            }
+            finally
+            {
+                File.Move(data + ".away", data);
             }
         }
     }
