@@ -725,14 +725,14 @@ namespace Beacon_Configuration_1000_Series
 
             //Update comboboxes - careful of putting 2nd one first - it may regain the focus from the first one...
 
-            if ((textBoxSonardyneSerialNo.Text != "") && !comboBoxSonardyneACAHigh.Focused)
+            if ((textBoxSonardyneSerialNo.Text.Length >= 4) && !comboBoxSonardyneACAHigh.Focused)
             {
-                // The serial number is split into two two-digit ACA halves, so it must be at least
-                // four characters long. For example, "0307" gives "03" and "07".
+                // The serial number is split into two two-digit ACA halves, so one shorter than
+                // four characters is left alone. For example, "0307" gives "03" and "07".
                 comboBoxSonardyneACAHigh.Text = textBoxSonardyneSerialNo.Text.Substring(0, 2);
             }
 
-            if ((textBoxSonardyneSerialNo.Text != "") && !comboBoxSonardyneACALow.Focused)
+            if ((textBoxSonardyneSerialNo.Text.Length >= 4) && !comboBoxSonardyneACALow.Focused)
             {
                 comboBoxSonardyneACALow.Text = textBoxSonardyneSerialNo.Text.Substring(2, 2);
             }
@@ -798,10 +798,11 @@ namespace Beacon_Configuration_1000_Series
             char[] delimiterChars = { '=', ',' };
             string system_line = "";
             bool continue_loop = true;
+            System.IO.StreamReader file = null;
 
             try
             {
-                System.IO.StreamReader file = new System.IO.StreamReader(fileName);
+                file = new System.IO.StreamReader(fileName);
                 while (continue_loop)
                 {
                     system_line = file.ReadLine();
@@ -865,6 +866,10 @@ namespace Beacon_Configuration_1000_Series
             }
             catch
             {
+                if (file != null)
+                {
+                    file.Close();
+                }
                 addEvent("Error processing system config file", EventType.Error, EventCategory.Operational);
             }
 
@@ -951,6 +956,7 @@ namespace Beacon_Configuration_1000_Series
                         groupNames.Add(splitString[3]);
                     }
                 }
+                file.Close();
 
 
 

@@ -201,7 +201,7 @@ namespace Beacon_Configuration_1000_Series
             // Accepts exactly one dropped file whose path contains ".bcf"; anything else shows the
             // no-drop cursor.
             string[] fileNames = (string[])e.Data.GetData(DataFormats.FileDrop);
-            if ((fileNames.Length == 1) &&
+            if ((fileNames != null) && (fileNames.Length == 1) &&
                 fileNames[0].Contains(".bcf"))
             {
                 e.Effect = DragDropEffects.Copy;
