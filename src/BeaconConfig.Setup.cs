@@ -885,9 +885,9 @@ namespace Beacon_Configuration_1000_Series
             {
                 saveSystemConfigurationFile(systemConfigFileName);
 
-                if (w != null)
+                if (usbWatcher != null)
                 {
-                    w.Stop();
+                    usbWatcher.Stop();
                 }
 
                 writeToLogFile("Application Closed");

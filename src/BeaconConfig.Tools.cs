@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Threading;
 using System.Xml.Linq;
-using XObject = System.Management.ManagementBaseObject;    // XObject is shorthand for WMI ManagementBaseObject
 
 namespace Beacon_Configuration_1000_Series
 {
@@ -689,28 +688,28 @@ namespace Beacon_Configuration_1000_Series
         /// </summary>
         private static void AddInsertUSBHandler()
         {
-            ManagementScope Scope = new ManagementScope("root\\CIMV2");
-            Scope.Options.EnablePrivileges = true;
+            ManagementScope scope = new ManagementScope("root\\CIMV2");
+            scope.Options.EnablePrivileges = true;
 
             try
             {
 
-                WqlEventQuery ComputerRemovalQuery = new WqlEventQuery();
+                WqlEventQuery insertionQuery = new WqlEventQuery();
 
-                ComputerRemovalQuery.EventClassName = "__InstanceCreationEvent";
-                ComputerRemovalQuery.WithinInterval = new TimeSpan(0, 0, 1);
-                ComputerRemovalQuery.Condition = @"TargetInstance ISA 'CIM_LogicalDevice'";
+                insertionQuery.EventClassName = "__InstanceCreationEvent";
+                insertionQuery.WithinInterval = new TimeSpan(0, 0, 1);
+                insertionQuery.Condition = @"TargetInstance ISA 'CIM_LogicalDevice'";
 
-                w = new ManagementEventWatcher(Scope, ComputerRemovalQuery);
-                w.EventArrived += new EventArrivedEventHandler(USBAdded);
+                usbWatcher = new ManagementEventWatcher(scope, insertionQuery);
+                usbWatcher.EventArrived += new EventArrivedEventHandler(USBAdded);
 
-                w.Start();
+                usbWatcher.Start();
 
             }
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
-                if (w != null) { w.Stop(); }
+                if (usbWatcher != null) { usbWatcher.Stop(); }
             }
         }
         public static void USBAdded(object sender, EventArrivedEventArgs e)
@@ -718,12 +717,10 @@ namespace Beacon_Configuration_1000_Series
             // Runs on a WMI thread, not the UI thread, so it only sets the static USBInserted flag
             // and touches no controls. A device counts only when its DeviceID contains "VID_"
             // followed by vendorID.
-            XObject eventType = (XObject)e.NewEvent.Properties["TargetInstance"].Value;
-            string val = (string)eventType.Properties["Description"].Value;
-            string val1 = (string)eventType.Properties["DeviceID"].Value;
-            string val2 = (string)eventType.Properties["Caption"].Value;
+            ManagementBaseObject device = (ManagementBaseObject)e.NewEvent.Properties["TargetInstance"].Value;
+            string deviceID = (string)device.Properties["DeviceID"].Value;
 
-            if (val1.Contains("VID_" + vendorID))
+            if (deviceID.Contains("VID_" + vendorID))
             {
                 USBInserted = true;
             }

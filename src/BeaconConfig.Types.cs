@@ -12,7 +12,7 @@ namespace Beacon_Configuration_1000_Series
         private static string vendorID = "0403";
 
         // WMI watcher for USB insertion, started by AddInsertUSBHandler and stopped on close
-        private static ManagementEventWatcher w;
+        private static ManagementEventWatcher usbWatcher;
 
         // The Sonardyne channel table, as garrolixChannelToSonardyneChannel reads it
         private string[,] sonardyneToGARROLIXChannels { get { return sonardyneToAAEChannels; } }

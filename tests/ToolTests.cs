@@ -43,7 +43,7 @@ namespace Beacon_Configuration_1000_Series.Tests
             device.Properties["Caption"].Value = "USB Serial Port";
             var arrival = new ManagementBaseObject();
             arrival.Properties["TargetInstance"].Value = device;
-            Ui.Get<ManagementEventWatcher>(form, "w").Deliver(arrival);
+            Ui.Get<ManagementEventWatcher>(form, "usbWatcher").Deliver(arrival);
         }
 
         [Fact]
