@@ -51,12 +51,12 @@ namespace Beacon_Configuration_1000_Series
 
         private string wuCommand = "MN";
 
-        private BeaconConfig.CommandDataType lastCommandSent;
-        private Queue<BeaconConfig.CommandDataType> commandOutQueue;          // Out queue of command objects
+        private CommandDataType lastCommandSent;
+        private Queue<CommandDataType> commandOutQueue;          // Out queue of command objects
 
-        public BeaconConfig.MachineStates machineState;        // Current state of command state machine   
-        public BeaconConfig.MachineStates machineStateNext;    // State after an error
-        public BeaconConfig.MachineStates machineStateAfterDelay;
+        public MachineStates machineState;        // Current state of command state machine   
+        public MachineStates machineStateNext;    // State after an error
+        public MachineStates machineStateAfterDelay;
         public int machineStateWaitTime;                                  // Delay after any command before sending next command
         /// <summary>
         /// Unsigned, so it wraps to 0 after UInt32.MaxValue ticks instead of going negative.
@@ -287,7 +287,7 @@ namespace Beacon_Configuration_1000_Series
         stateMachineWorker.RunWorkerAsync();
 
       // Create a queue for modem commands
-      commandOutQueue = new Queue<BeaconConfig.CommandDataType>();
+      commandOutQueue = new Queue<CommandDataType>();
 
       // Beacon receives this form, so it must be created after the port and queue it may reach are
       // set up.
@@ -334,7 +334,7 @@ namespace Beacon_Configuration_1000_Series
                     beaconSerialPort.DiscardInBuffer();
                     currentSerialPort = portName;
                     portOK = true;
-                    addEvent("Opened Com Port : " + portName, BeaconConfig.EventType.Tick, BeaconConfig.EventCategory.Operational);
+                    addEvent("Opened Com Port : " + portName, EventType.Tick, EventCategory.Operational);
                 }
                 catch (Exception ex)
                 {
@@ -380,7 +380,7 @@ namespace Beacon_Configuration_1000_Series
           lastDataReceived = valueString.Trim();         // Copy to global variable for analysis in state machine.
           writeToLogFile(valueString + "\r", false);
 
-          BeaconConfig.MachineStates nextState = processCommandResponse(lastDataReceived, lastCommandSent);
+          MachineStates nextState = processCommandResponse(lastDataReceived, lastCommandSent);
 
           // A command with a settle delay does not go straight to its next state. The state is
           // parked in machineStateAfterDelay, and DelayAfterCommand is entered first so the beacon
@@ -388,7 +388,7 @@ namespace Beacon_Configuration_1000_Series
           if (lastCommandSent.timeDelayAfterCommand != 0)             // All states after the current state will still be in the command out queue to be used by the DelayAfterCommand state
           {                                                         // If the state is not given a value, it will be Undefined 
             machineStateAfterDelay = nextState;
-            setMachineState(BeaconConfig.MachineStates.DelayAfterCommand);
+            setMachineState(MachineStates.DelayAfterCommand);
           }
           else
           {
@@ -404,7 +404,7 @@ namespace Beacon_Configuration_1000_Series
       catch
       {
         if (USBCommsSelected)
-          this.setMachineState(BeaconConfig.MachineStates.USBPortError);
+          this.setMachineState(MachineStates.USBPortError);
 
       }
     }
@@ -451,12 +451,12 @@ namespace Beacon_Configuration_1000_Series
 
         if(this.engineeringModeActive)
         {
-            addEvent("Engineering Mode Active", BeaconConfig.EventType.Warn, BeaconConfig.EventCategory.Operational);
+            addEvent("Engineering Mode Active", EventType.Warn, EventCategory.Operational);
         }
 
         // The state machine only starts its startup sequence once the form and its lists are
         // loaded.
-        setMachineState(BeaconConfig.MachineStates.ProgramLoaded);
+        setMachineState(MachineStates.ProgramLoaded);
 
         // Log application startup in log text box and in log file.
         this.writeToLogFile("Application Started");
@@ -554,8 +554,8 @@ namespace Beacon_Configuration_1000_Series
             // The value is formatted with "0", so it is sent as a whole number with no leading
             // zeros.
             string commandString = "$BN,SS," + value.ToString("0") + ":eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
             commandOut.parameterName = null;                   // No parameter
@@ -564,8 +564,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
             // SS takes no settle delay, so the next state follows the reply directly.
             commandOut.timeDelayAfterCommand = 0;              // Time for Beacon to take parameter after a successful setting (Not used for SS)
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.confirmResponse = false;
             commandOut.queryCommand = false;                  // This is not a query
 
@@ -583,8 +583,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandDT(String value, bool confirmResponse)
         {
             string commandString = "$BN,DT," + value + ":eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
                         
@@ -614,8 +614,8 @@ namespace Beacon_Configuration_1000_Series
 
             commandOut.attempt = 0;                           
             commandOut.timeoutInterval = 400;                  // Timeout period in mS
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.strUIMessage = "Depth Mode";
 
             commandOutQueue.Enqueue(commandOut);
@@ -625,8 +625,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandBV()
         {
             string commandString = "$BN,BV:eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
             commandOut.parameterName = "BV";
@@ -634,8 +634,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.maxAttempts = 5;
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
             commandOut.timeDelayAfterCommand = 0;              // Time for Beacon to take parameter after a successful setting (Not used for SS)
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.confirmResponse = false;
             commandOut.queryCommand = true;
             commandOut.strUIMessage = "Battery Voltage";
@@ -647,8 +647,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandFW()
         {
             string commandString = "$BN,FW:eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
             commandOut.parameterName = "FW";
@@ -656,8 +656,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.maxAttempts = 5;
             commandOut.timeoutInterval = 400;                  // Timeout period in mS
             commandOut.timeDelayAfterCommand = 0;              // Time for Beacon to take parameter after a successful setting (Not used for SS)
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             // Unlike the other queries, the firmware reply is marked for confirmation.
             commandOut.confirmResponse = true;
             commandOut.queryCommand = true;
@@ -667,11 +667,11 @@ namespace Beacon_Configuration_1000_Series
         }
 
         //  Get's the beacon's firmware revison string
-        private void doCommandFW(BeaconConfig.MachineStates nextState)
+        private void doCommandFW(MachineStates nextState)
         {
             string commandString = "$BN,FW:eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
             commandOut.parameterName = "FW";
@@ -680,7 +680,7 @@ namespace Beacon_Configuration_1000_Series
             commandOut.timeoutInterval = 400;                  // Timeout period in mS
             commandOut.timeDelayAfterCommand = 0;              // Time for Beacon to take parameter after a successful setting (Not used for SS)
             commandOut.nextStateOnOK = nextState;
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.confirmResponse = true;
             commandOut.queryCommand = true;
             commandOut.strUIMessage = "Firmware Revision";
@@ -692,8 +692,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandFS()
         {
             string commandString = "$BN,FS,?:eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
             commandOut.parameterName = "FS";
@@ -701,8 +701,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.maxAttempts = 5;
             commandOut.timeoutInterval = 400;                  // Timeout period in mS
             commandOut.timeDelayAfterCommand = 0;              // Time for Beacon to take parameter after a successful setting (Not used for SS)
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.confirmResponse = false;
             commandOut.queryCommand = true;
             commandOut.strUIMessage = "DSP Revision";
@@ -729,8 +729,8 @@ namespace Beacon_Configuration_1000_Series
         public void doCommandCH(String value, bool confirmResponse)
         {
             string commandString = "$BN,CH," + value + ":eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
 
@@ -758,19 +758,19 @@ namespace Beacon_Configuration_1000_Series
             // Channel commands allow 3 s for a reply, much longer than the 300-400 ms used for
             // most commands.
             commandOut.timeoutInterval = 3000;                  // Timeout period in mS
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.strUIMessage = "Channel";
 
             commandOutQueue.Enqueue(commandOut);
         }
 
         // Command to get the Model Number and change to MN state (Used to determine type of beacon)
-        public void doCommandMN(BeaconConfig.MachineStates nextState)
+        public void doCommandMN(MachineStates nextState)
         {
             string commandString = "$BN,MN,?:eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
             commandOut.parameterName = "MN";
@@ -779,7 +779,7 @@ namespace Beacon_Configuration_1000_Series
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
             commandOut.timeDelayAfterCommand = 0;              // Time for Beacon to take parameter after a successful setting (Not used for SS)
             commandOut.nextStateOnOK = nextState;
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.confirmResponse = false;
             commandOut.queryCommand = true;
             commandOut.strUIMessage = "Model No.";
@@ -791,8 +791,8 @@ namespace Beacon_Configuration_1000_Series
         public void doCommandST(String value)
         {
             string commandString = "$BN,ST," + value + ":eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
 
@@ -813,8 +813,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.maxAttempts = 5;
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
             commandOut.timeDelayAfterCommand = 1500;           // Time for Beacon to take parameter after a successful setting 
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.confirmResponse = false;
             commandOut.strUIMessage = "Extended Turnaround Time";
 
@@ -826,8 +826,8 @@ namespace Beacon_Configuration_1000_Series
         public void doCommandSC(String value)
         {
             string commandString = "$BN,SC," + value + ":eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
 
@@ -848,8 +848,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.maxAttempts = 5;
             // A 5 s reply timeout is allowed because SC can take a long time to complete.
             commandOut.timeoutInterval = 5000;                 // Timeout period in mS. Depth Test Mode command could take a while  
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.confirmResponse = false;
             commandOut.strUIMessage = "Sigma Code";
 
@@ -860,8 +860,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandMN()
         {
             string commandString = "$BN,MN,?:eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
             commandOut.parameterName = "MN";
@@ -869,8 +869,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.maxAttempts = 5;
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
             commandOut.timeDelayAfterCommand = 0;              // Time for Beacon to take parameter after a successful setting (Not used for SS)
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.confirmResponse = false;
             commandOut.queryCommand = true;
             commandOut.strUIMessage = "Model No.";
@@ -883,8 +883,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandMN(String value, bool confirmResponse)
         {
             string commandString = "$BN,MN," + value + ":eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
 
@@ -909,8 +909,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.attempt = 0;
             commandOut.maxAttempts = 5;                           
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.strUIMessage = "Model Number";
 
             commandOutQueue.Enqueue(commandOut);
@@ -920,8 +920,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandSN(String value, bool confirmResponse)
         {
             string commandString = "$BN,SN," + value + ":eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
 
@@ -945,8 +945,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.attempt = 0;
             commandOut.maxAttempts = 5;
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.strUIMessage = "Serial Number";
 
             commandOutQueue.Enqueue(commandOut);
@@ -956,8 +956,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandSN()
         {
             string commandString = "$BN,SN,?:eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
             commandOut.parameterName = "SN";
@@ -965,8 +965,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.maxAttempts = 5;
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
             commandOut.timeDelayAfterCommand = 0;              // Time for Beacon to take parameter after a successful setting (Not used for SS)
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.confirmResponse = false;
             commandOut.queryCommand = true;
             commandOut.strUIMessage = "Serial No.";
@@ -985,8 +985,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandMS(String value, bool confirmResponse)
         {
             string commandString = "$BN,MS," + value + ":eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
 
@@ -1011,8 +1011,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.attempt = 0;
             commandOut.maxAttempts = 5;                           
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;            
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;            
             commandOut.strUIMessage = "Sonardyne Acoustic Command Address";
 
             commandOutQueue.Enqueue(commandOut);
@@ -1027,8 +1027,8 @@ namespace Beacon_Configuration_1000_Series
         private void doCommandMT(String value, bool confirmResponse)
         {
             string commandString = "$BN,MT," + value + ":eee\r";
-            commandString = Beacon_Configuration_1000_Series.BeaconConfig.doCRCInsert(commandString);
-            BeaconConfig.CommandDataType commandOut = new BeaconConfig.CommandDataType();
+            commandString = doCRCInsert(commandString);
+            CommandDataType commandOut = new CommandDataType();
 
             commandOut.command = commandString;
 
@@ -1051,8 +1051,8 @@ namespace Beacon_Configuration_1000_Series
             commandOut.attempt = 0;
             commandOut.maxAttempts = 5;
             commandOut.timeoutInterval = 300;                  // Timeout period in mS
-            commandOut.nextStateOnOK = BeaconConfig.MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
-            commandOut.nextStateOnErrr = BeaconConfig.MachineStates.CommandAborted;
+            commandOut.nextStateOnOK = MachineStates.Idle;                   // No other commands to run after this Idle = to command queue empty
+            commandOut.nextStateOnErrr = MachineStates.CommandAborted;
             commandOut.strUIMessage = "Sonardyne Turnaround Time";
 
             commandOutQueue.Enqueue(commandOut);
