@@ -118,7 +118,7 @@ namespace Beacon_Configuration_1000_Series
                 // The turnaround time is the multiple times 62.5, e.g. multiple 4 gives 250 and
                 // multiple 15 gives 937.5. The setter clamps the multiple to 0-15, so this never
                 // goes above 937.5.
-                return ((double)sonardyneTATMultiple) * 62.5;
+                return sonardyneTATMultiple * 62.5;
             }
         }
 
@@ -740,14 +740,14 @@ namespace Beacon_Configuration_1000_Series
                         if (int.Parse(modelNo.Substring(0, 4)) >= 1200)
                         {
                             Console.WriteLine("Model Number = " + modelNo);
-                            var modelEtra = ModelNo.Substring(0, 2);
+                            var series = ModelNo.Substring(0, 2);
                             // The minimum firmware differs by series, 1.12 for 12xx units and 1.16
                             // for 13xx units.
-                            if ((modelEtra == "12") && (FirmwareMCURevision >= 1.12))
+                            if ((series == "12") && (FirmwareMCURevision >= 1.12))
                             {
                                 return true;
                             }
-                            else if ((modelEtra == "13") && (FirmwareMCURevision >= 1.16))
+                            else if ((series == "13") && (FirmwareMCURevision >= 1.16))
                             {
                                 return true;
                             }
@@ -944,7 +944,7 @@ namespace Beacon_Configuration_1000_Series
         {
             get
             {
-                parameterStates state = Beacon.parameterStates.Good;
+                parameterStates state = parameterStates.Good;
 
                 // Below 10.8 is Bad. There is no Warn band for voltage.
                 if (BatteryVoltage >= 10.8)
@@ -977,7 +977,7 @@ namespace Beacon_Configuration_1000_Series
             get
             {
                 int BatteryChargeCurrentBadThreshold = 140;
-                parameterStates state = Beacon.parameterStates.Good;
+                parameterStates state = parameterStates.Good;
 
                 // At or above 140 is Bad, and anything below it, including negative readings, is
                 // Good.
@@ -1011,7 +1011,7 @@ namespace Beacon_Configuration_1000_Series
         {
             get
             {
-                parameterStates state = Beacon.parameterStates.Good;
+                parameterStates state = parameterStates.Good;
 
                 // Modes 0 and 1 read as Error in batteryChargeModeAsText and are rated Bad here.
                 // The unset value -1 also rates Bad.
@@ -1086,7 +1086,7 @@ namespace Beacon_Configuration_1000_Series
         {
             get
             {
-                parameterStates state = Beacon.parameterStates.Good;
+                parameterStates state = parameterStates.Good;
 
                 // Only above 40 °C is Bad. Exactly 40 °C is still Good.
                 if (BatteryTemperatureInDegC > 40)
@@ -1121,7 +1121,7 @@ namespace Beacon_Configuration_1000_Series
         {
             get
             {
-                parameterStates state = Beacon.parameterStates.Good;
+                parameterStates state = parameterStates.Good;
 
                 // Below 20 is Bad, 20-39 is Warn, and 40 or more is Good.
                 if (BatteryChargeState < 20)
@@ -1190,15 +1190,15 @@ namespace Beacon_Configuration_1000_Series
 
         public int FactoryModeValue(string input)
         {
-            int num = 0;
-            int num2 = 0;
+            int index = 0;
+            int sum = 0;
             // Adds up the decimal digits of the input, e.g. "1234" gives 10. Any non-digit
             // character throws from int.Parse, and an empty string gives 0.
-            for (; num < input.Length; num++)
+            for (; index < input.Length; index++)
             {
-                num2 += int.Parse(input.Substring(num, 1));
+                sum += int.Parse(input.Substring(index, 1));
             }
-            return num2;
+            return sum;
         }
 
         public bool FactoryMode
