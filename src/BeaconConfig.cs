@@ -494,32 +494,32 @@ namespace Beacon_Configuration_1000_Series
             char ch;
             Int16 shift = 0; // Shift value
             Int16 k = 0; // Loop value
-            UInt32 div = 0; // Pass CRC calc value
-            UInt32 pcidtopbit = 0;
-            UInt32 pcidntmask = 0;
+            UInt32 topBit = 0; // Bit 15 of the 16-bit CRC
+            UInt32 polynomial = 0;
+            UInt32 mask = 0;
             int bufferPtr = 0;          // Running pointer
             
             // Grab perm vars
             shift = 8;
-            pcidtopbit = 0x1021;
-            div = (UInt32)(0x8000);
-            pcidntmask = (UInt32)(0xFFFF);
+            polynomial = 0x1021;
+            topBit = 0x8000;
+            mask = 0xFFFF;
             
             // Init vars
             UInt32 pc_char = 0; // pass var
             UInt32 polyvalue = 0; 
-            UInt32 pc_crcnt = (UInt32)(0xFFFF); // Start crc at initial value
+            UInt32 pc_crcnt = 0xFFFF; // Start crc at initial value
             
             // Loop on the number of chars to process
             do  
             {
                 // The top byte of the running CRC is XORed with the next character, and the result
                 // is moved back into the high byte before the eight polynomial steps.
-                polyvalue = (UInt32)(pc_crcnt >> shift); // Right shift for x^0bit?
-                ch = (char)(buffer[bufferPtr]); // Grab byte fom buffer
-                pc_char = (UInt32)(polyvalue ^ ch); // CCITT XOR with x^0
+                polyvalue = pc_crcnt >> shift; // Right shift for x^0bit?
+                ch = buffer[bufferPtr]; // Grab byte fom buffer
+                pc_char = polyvalue ^ ch; // CCITT XOR with x^0
 
-                pc_char = (UInt32)(pc_char << shift);  // Shift back
+                pc_char = pc_char << shift;  // Shift back
                 // CCITT poly = x^16 + x^12 + x^5 + 1 = 1(0001 0000 0010 0001)
                 // Since we are using 32bits for storing the 16bit crc99   
                 
@@ -528,18 +528,18 @@ namespace Beacon_Configuration_1000_Series
                 {
                     // One bit step: shift left, and if bit 15 was set before the shift, XOR in the
                     // polynomial. Bits pushed above bit 15 are cleared by the mask that follows.
-                    pc_char = (UInt32)((pc_char << 1) ^ (((pc_char & div) != 0) ? pcidtopbit : (UInt32)0));  // 0x0000 0001 0000 0000
+                    pc_char = (pc_char << 1) ^ (((pc_char & topBit) != 0) ? polynomial : 0);  // 0x0000 0001 0000 0000
                 }
 
                 // shifts may cause masked the bits out
-                pc_char &= pcidntmask; // Mask off the 16 bits
+                pc_char &= mask; // Mask off the 16 bits
                 
                 // Equalize to one piece
-                pc_crcnt = (UInt32)(pc_char ^ (UInt32)(pc_crcnt << shift)); // ^ make into 1 piece
+                pc_crcnt = pc_char ^ (pc_crcnt << shift); // ^ make into 1 piece
                 // The CRC is held in a 32-bit variable, so it is masked back to 16 bits after
                 // every character. Without this, bits left over from the shift would build up and
                 // reach the next character's XOR.
-                pc_crcnt &= pcidntmask; // Mask off the 16 bits
+                pc_crcnt &= mask; // Mask off the 16 bits
 
                 bufferPtr++;
                 length--;
