@@ -16,7 +16,7 @@ namespace Beacon_Configuration_1000_Series
     {
         #region Machine States
 
-        #region WU, ME and MV Command Responses
+        #region iXBlue and Wideband Commands
 
         /// <summary>
         ///     This function sends a IBE command to the Beacon. This turns on or off the iXBlue serial interface
@@ -782,7 +782,7 @@ namespace Beacon_Configuration_1000_Series
 
                     #endregion
 
-                    #region MultiFast Upload
+                    #region MultiFire
                 case MachineStates.MultiFireStart:
                     setMachineState(MachineStates.Idle);
                     break;
@@ -1017,14 +1017,14 @@ namespace Beacon_Configuration_1000_Series
             char[] chrSplit = {',', ':'};
             UInt32 responseStatusFlag = 0;
             var statusOK = false;
-            var machineState = MachineStates.Idle;
+            var nextState = MachineStates.Idle;
             var crcFail = false;
 
             try
             {
                 // A successful status leads to the command's own next state. Status bits, a
                 // battery fault or a reset may replace it below.
-                machineState = commandSent.nextStateOnOK;
+                nextState = commandSent.nextStateOnOK;
                 #region CRC Check
 
                 // The checksum sits after the last colon. The reply must end in exactly four
@@ -1064,7 +1064,7 @@ namespace Beacon_Configuration_1000_Series
                 {
                     // A failed checksum returns without touching responseReceived. The wait then
                     // times out and the command is resent.
-                    return machineState;
+                    return nextState;
                 }
 
                 #endregion
@@ -1091,20 +1091,20 @@ namespace Beacon_Configuration_1000_Series
                         {
                             if ((responseStatusFlag & 0x0004) == 0x0004) // Is it a buffer overun error?
                             {
-                                machineState = MachineStates.RequestResend;
+                                nextState = MachineStates.RequestResend;
                             }
                             // This check comes after the overrun check, so when both 0x0004 and
                             // 0x0008 are set, InvalidCommand wins.
                             if ((responseStatusFlag & 0x0008) == 0x0008) // Is it a Invalid Cmd issue?
                             {
-                                machineState = MachineStates.InvalidCommand;
+                                nextState = MachineStates.InvalidCommand;
                             }
                         }
                         else //special case - the beacon might be reset!
                         {
                             if (!beaconConnected)
                             {
-                                machineState = MachineStates.BeaconConnected;
+                                nextState = MachineStates.BeaconConnected;
                             }
                         }
                     }
@@ -1112,7 +1112,7 @@ namespace Beacon_Configuration_1000_Series
                     {
                         if (!beaconConnected)
                         {
-                            machineState = MachineStates.BeaconConnected;
+                            nextState = MachineStates.BeaconConnected;
                         }
                         statusOK = true;
                     }
@@ -1140,7 +1140,7 @@ namespace Beacon_Configuration_1000_Series
                                 //check battery charging
                                 if (beacon.BatteryChargeCurrentState == Beacon.parameterStates.Bad)
                                 {
-                                    machineState = MachineStates.BeaconErrorOverCurrent;
+                                    nextState = MachineStates.BeaconErrorOverCurrent;
                                 }
                                 if (beacon.BatteryChargeModeState == Beacon.parameterStates.Bad)
                                 {
@@ -1166,7 +1166,7 @@ namespace Beacon_Configuration_1000_Series
                                 beacon.DepthTelemetryOn = (Convert.ToInt32(responseValues[2]) == 1);
                                 if (!beaconConnected)
                                 {
-                                    machineState = MachineStates.BeaconConnected;
+                                    nextState = MachineStates.BeaconConnected;
                                 }
                                 Invalidate();
                                 break;
@@ -1256,7 +1256,7 @@ namespace Beacon_Configuration_1000_Series
                         const string okApplied = " Applied";
                         // Set replies follow lastCommandSent's success state. That state overrides
                         // any connection or resend state chosen from the status bits above.
-                        machineState = lastCommandSent.nextStateOnOK;
+                        nextState = lastCommandSent.nextStateOnOK;
                         switch (lastCommandSent.parameterName)
                         {
                             case "CH": //set
@@ -1379,7 +1379,7 @@ namespace Beacon_Configuration_1000_Series
             // responseReceived decides between a resend and a return to Idle once the wait times
             // out.
             responseReceived = statusOK;
-            return machineState;
+            return nextState;
         }
 
         #endregion
