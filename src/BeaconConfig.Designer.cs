@@ -333,7 +333,7 @@ namespace Beacon_Configuration_1000_Series
             this.toolStrip.Location = new System.Drawing.Point(0, 24);
             this.toolStrip.Name = "toolStrip";
             this.toolStrip.Size = new System.Drawing.Size(784, 25);
-            this.toolStrip.Paint += new System.Windows.Forms.PaintEventHandler(this.toolStrip1_Paint);
+            this.toolStrip.Paint += new System.Windows.Forms.PaintEventHandler(this.toolStrip_Paint);
             // 
             // toolStripButtonOpenBeaconConfigFile
             // 
@@ -1116,7 +1116,7 @@ namespace Beacon_Configuration_1000_Series
             this.buttonClearEvents.Size = new System.Drawing.Size(88, 23);
             this.buttonClearEvents.Text = "Clear";
             this.buttonClearEvents.UseVisualStyleBackColor = true;
-            this.buttonClearEvents.Click += new System.EventHandler(this.button1_Click_1);
+            this.buttonClearEvents.Click += new System.EventHandler(this.buttonClearEvents_Click);
             // 
             // Time
             // 

@@ -378,13 +378,13 @@ namespace Beacon_Configuration_1000_Series
 
         public void openBeaconConfigFile()
         {
-            OpenFileDialog OpenAssyDialog = new OpenFileDialog();
-            OpenAssyDialog.Filter = "Beacon Config (*.bcf)|*.bcf";
-            OpenAssyDialog.FileName = "";
+            OpenFileDialog openConfigDialog = new OpenFileDialog();
+            openConfigDialog.Filter = "Beacon Config (*.bcf)|*.bcf";
+            openConfigDialog.FileName = "";
 
-            if (OpenAssyDialog.ShowDialog() == DialogResult.OK)
+            if (openConfigDialog.ShowDialog() == DialogResult.OK)
             {
-                openBeaconConfigFile(OpenAssyDialog.FileName);
+                openBeaconConfigFile(openConfigDialog.FileName);
             }
         }
 
@@ -409,7 +409,7 @@ namespace Beacon_Configuration_1000_Series
                     doCommandSetAll();
 
                     // Remembering the path enables the plain Save button, as shown in
-                    // toolStrip1_Paint.
+                    // toolStrip_Paint.
                     beaconConfigFileCurrentlyLoaded = fileToOpen;
 
                     addEvent("Beacon Config File Applied - " + System.IO.Path.GetFileNameWithoutExtension(fileToOpen), EventType.Tick, EventCategory.Operational);
@@ -431,13 +431,13 @@ namespace Beacon_Configuration_1000_Series
 
         public void saveBeaconConfigurationFile()
         {
-            SaveFileDialog SaveAssyDialog = new SaveFileDialog();
-            SaveAssyDialog.Filter = "Beacon Config (*.bcf)|*.bcf";
-            SaveAssyDialog.FileName = "";
+            SaveFileDialog saveConfigDialog = new SaveFileDialog();
+            saveConfigDialog.Filter = "Beacon Config (*.bcf)|*.bcf";
+            saveConfigDialog.FileName = "";
 
-            if (SaveAssyDialog.ShowDialog() == DialogResult.OK)
+            if (saveConfigDialog.ShowDialog() == DialogResult.OK)
             {
-                saveBeaconConfigurationFile(SaveAssyDialog.FileName);
+                saveBeaconConfigurationFile(saveConfigDialog.FileName);
               
 
             }
@@ -650,7 +650,7 @@ namespace Beacon_Configuration_1000_Series
             beacon.Description = richTextBox.Text.Replace("\n", "<CR>");
         }
 
-        private void toolStrip1_Paint(object sender, PaintEventArgs e)
+        private void toolStrip_Paint(object sender, PaintEventArgs e)
         {
             // Plain Save needs a file that was already loaded or saved, because it overwrites that
             // path.
@@ -1079,8 +1079,7 @@ namespace Beacon_Configuration_1000_Series
 
             if (beaconOKForThisMode)
             {
-                DataView source = new DataView();
-                source = thisDataSet.Tables["AllChannels"].DefaultView;
+                DataView source = thisDataSet.Tables["AllChannels"].DefaultView;
 
                 source.RowFilter = "Group = '" + comboBoxChannelMode.SelectedItem?.ToString() + "'";
                 source.Sort = "KEY_VALUE ASC";
@@ -1167,8 +1166,7 @@ namespace Beacon_Configuration_1000_Series
             // rebuilding the combo boxes on every paint.
             if (beacon.SwitchString != textBoxComboBoxChannelNo.Text)
             {
-                DataView source = new DataView();
-                source = thisDataSet.Tables["AllChannels"].DefaultView;
+                DataView source = thisDataSet.Tables["AllChannels"].DefaultView;
 
 
                 source.RowFilter = "HEX_VALUE = '" + beacon.SwitchString + "'";
@@ -1256,9 +1254,9 @@ namespace Beacon_Configuration_1000_Series
         /// </summary>
         private void getSigmaValues()
         {
-            updateComboBoxWU(beacon.SigmaCode.ToString().Substring(0, 1));
-            updateComboBoxInt(beacon.SigmaCode.ToString().Substring(1, 2));
-            updateComboBoxReply(beacon.SigmaCode.ToString().Substring(3, 2));
+            updateComboBoxWU(beacon.SigmaCode.Substring(0, 1));
+            updateComboBoxInt(beacon.SigmaCode.Substring(1, 2));
+            updateComboBoxReply(beacon.SigmaCode.Substring(3, 2));
         }
 
 

@@ -46,7 +46,7 @@ namespace Beacon_Configuration_1000_Series
             }
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void buttonClearEvents_Click(object sender, EventArgs e)
         {
             listView1.Items.Clear();
         }
@@ -66,10 +66,9 @@ namespace Beacon_Configuration_1000_Series
             updateComPortMenu();
             saveToolStripMenuItem.Enabled = (beaconConfigFileCurrentlyLoaded != null);
 
-            ToolStripItem[] items = { MenuItemComPort };    // Mono's Items.Find does not search drop-down items
             // Items are named after their port, so the check mark follows currentSerialPort by
             // name.
-            foreach (ToolStripMenuItem item in ((ToolStripMenuItem)items[0]).DropDownItems)
+            foreach (ToolStripMenuItem item in MenuItemComPort.DropDownItems)
             {
                 if (item.Name == currentSerialPort) item.Checked = true;
                 else item.Checked = false;
@@ -732,13 +731,11 @@ namespace Beacon_Configuration_1000_Series
             string[] ports = SerialPort.GetPortNames();
             Array.Sort(ports);
 
-            ToolStripItem[] items = { MenuItemComPort };    // Mono's Items.Find does not search drop-down items
-            ToolStripMenuItem comPortMenu = (ToolStripMenuItem)items[0];
             // Rebuilt only when the port count changes, so repeated paints do not re-create items
             // or re-attach Click handlers.
-            if (comPortMenu.DropDownItems.Count != ports.Length)
+            if (MenuItemComPort.DropDownItems.Count != ports.Length)
             {
-                comPortMenu.DropDownItems.Clear();
+                MenuItemComPort.DropDownItems.Clear();
                 foreach (string port in ports)
                 {
 
@@ -747,7 +744,7 @@ namespace Beacon_Configuration_1000_Series
                     // compare it with currentSerialPort.
                     menuItem.Name = port;
                     menuItem.Click += new EventHandler(MenuItemComPort_Click);
-                    comPortMenu.DropDownItems.Add(menuItem);
+                    MenuItemComPort.DropDownItems.Add(menuItem);
                 }
             }
         }
