@@ -196,18 +196,18 @@ namespace Beacon_Configuration_1000_Series
                 // upper nibble, e.g. high 0xE, low 0x3 gives 0xE3, written as "E3". A switch value
                 // above 15 spills into the other nibble or past the byte, since nothing here masks
                 // it.
-                byte num = (byte)((switchHigh * 16) + switchLow);
-                return num.ToString("X2");
+                byte channel = (byte)((switchHigh * 16) + switchLow);
+                return channel.ToString("X2");
             }
             set
             {
                 // Accepts a hex string from "00" to "FF". A value outside that range or holding
                 // non-hex characters throws, and the switches keep their previous values.
-                byte num = Convert.ToByte(value, 16);
-                switchLow = (byte)(num & 0x0F);
+                byte channel = Convert.ToByte(value, 16);
+                switchLow = (byte)(channel & 0x0F);
                 // Shifting the upper nibble down makes SwitchHigh 0-15 again, so "E3" splits back
                 // into high 14 and low 3.
-                switchHigh = (byte)((num & 0xF0) >> 4);
+                switchHigh = (byte)((channel & 0xF0) >> 4);
             }
         }
 

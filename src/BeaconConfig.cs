@@ -468,10 +468,10 @@ namespace Beacon_Configuration_1000_Series
         {
             // Separator char (:) followed by placeholder for the XMODEM CRC
             string strCRC;
-            int starPosn;
+            int colonPosn;
 
             // Locate : preface with search from end of string
-            starPosn = commandString.LastIndexOf(':');
+            colonPosn = commandString.LastIndexOf(':');
 
             // The CRC covers every character up to and including the last ':', so the length
             // passed is that colon's index plus one. For "$BN,BV:eee\r" the colon is at index 6,
@@ -479,7 +479,7 @@ namespace Beacon_Configuration_1000_Series
             // swapped for the result. "X4" always gives four uppercase hex digits because
             // CRC_Compute masks its result to 16 bits. The command must contain a ':' so that the
             // length passed is at least 1.
-            strCRC = CRC_Compute(commandString.ToCharArray(), starPosn + 1).ToString("X4");
+            strCRC = CRC_Compute(commandString.ToCharArray(), colonPosn + 1).ToString("X4");
             return commandString.Replace("eee", strCRC);
         }
 
