@@ -1260,7 +1260,7 @@ namespace Beacon_Configuration_1000_Series
         }
 
 
-        delegate void  DelegateComboBoxWU(string text);
+        delegate void  DelegateComboBoxText(string text);
 
         private void updateComboBoxWU(string text)
         {
@@ -1269,7 +1269,7 @@ namespace Beacon_Configuration_1000_Series
             // can only be changed on the thread that created them.
             if (this.comboBoxWU.InvokeRequired)
             {
-                DelegateComboBoxWU f1 = new DelegateComboBoxWU(updateComboBoxWU);
+                DelegateComboBoxText f1 = new DelegateComboBoxText(updateComboBoxWU);
                 comboBoxWU.Invoke(f1, new object[] { text });
             }
             else
@@ -1282,7 +1282,7 @@ namespace Beacon_Configuration_1000_Series
         {
             if (this.comboBoxInt.InvokeRequired)
             {
-              DelegateComboBoxWU f1 = new DelegateComboBoxWU(updateComboBoxInt);
+              DelegateComboBoxText f1 = new DelegateComboBoxText(updateComboBoxInt);
                 comboBoxInt.Invoke(f1, new object[] { text });
             }
             else
@@ -1295,7 +1295,7 @@ namespace Beacon_Configuration_1000_Series
         {
             if (this.comboBoxReply.InvokeRequired)
             {
-                DelegateComboBoxWU f1 = new DelegateComboBoxWU(updateComboBoxReply);
+                DelegateComboBoxText f1 = new DelegateComboBoxText(updateComboBoxReply);
                 comboBoxReply.Invoke(f1, new object[] { text });
             }
             else

@@ -171,9 +171,7 @@ namespace Beacon_Configuration_1000_Series
             }
             catch
             {
-                StringBuilder strbTheMessage = new StringBuilder();
-                strbTheMessage.Append("Unable to start the Beacon Programmer Software" + "\n\n");
-                MessageBox.Show(strbTheMessage.ToString(), "Beacon Programmer Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Unable to start the Beacon Programmer Software\n\n", "Beacon Programmer Software", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             // Reached on both success and failure, so the state never stays at
