@@ -590,7 +590,11 @@ namespace Beacon_Configuration_1000_Series
                         if (config_line.StartsWith("Description"))
                         {
                             myStringArray = config_line.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
-                            beacon.Description = myStringArray[1];
+
+                            if (myStringArray.Length > 1)
+                            {
+                                beacon.Description = myStringArray[1];
+                            }
                         }
 
                         if (config_line.StartsWith("IxBlueTAT"))

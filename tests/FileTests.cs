@@ -73,11 +73,12 @@ namespace Beacon_Configuration_1000_Series.Tests
         }
 
         [Fact]
-        public void ADroppedSetupSendsItsTATMultipleInHexAndOneWithAnUnreadableValueIsRefused()
+        public void ADroppedSetupSendsItsTATMultipleInHexOneWithAnEmptyDescriptionIsAppliedAndOneWithAnUnreadableValueIsRefused()
         {
-            string good = Path.Combine(Folder(), "quay.bcf"), bad = Path.Combine(Folder(), "bad.bcf");
+            string good = Path.Combine(Folder(), "quay.bcf"), bad = Path.Combine(Folder(), "bad.bcf"), blank = Path.Combine(Folder(), "blank.bcf");
             File.WriteAllText(good, "[Beacon Configuration]\nDescription=Quay\nChannelNo=05\nSonardyneTATMultiple=12\n");
             File.WriteAllText(bad, "[Beacon Configuration]\nDescription=Bad\nChannelNo=07\nIxBlueTAT=fast\n");
+            File.WriteAllText(blank, "[Beacon Configuration]\nDescription=\nChannelNo=09\n");
             Ui.WithBeacon("--model 1100D --firmware 4.06 --wideband --channel 01", (form, beacon) =>
             {
                 Ui.Connect(form, beacon);
@@ -90,6 +91,10 @@ namespace Beacon_Configuration_1000_Series.Tests
                 Assert.True(Ui.HasEvent(form, "bad - Invalid Configuration for Currently Connected Beacon"));
                 Ui.Until(() => false, 2);
                 Assert.Equal("05", beacon.State()["CH"]);
+
+                Drop(form, blank);
+                Assert.True(Ui.HasEvent(form, "Beacon Config File Applied - blank"));
+                Assert.True(beacon.Holds("CH", "09"));
             });
         }
 
